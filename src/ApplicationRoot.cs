@@ -1,0 +1,7 @@
+using strange.extensions.context.impl;
+
+public class ApplicationRoot : ContextView {
+    void Awake() {
+        context = new ApplicationContext(this);
+    }
+}
