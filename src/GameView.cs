@@ -92,7 +92,7 @@ public class GameView : View
         rollbackLab = gameObject.transform.Find("RollbackBtn").Find("RollbackLab").gameObject.GetComponent<Text>();
         _rollbackBg = gameObject.transform.Find("RollbackBtn").Find("RollbackBg").gameObject.GetComponent<Image>();
         GameObject dc = gameObject.transform.Find("DiscardBtn").Find("Discard").gameObject;
-        Button btn3 = this.gameObject.AddComponent<Button>();
+        Button btn3 = gameObject.transform.Find("DiscardBtn").gameObject.AddComponent<Button>();
         btn3.onClick.AddListener(delegate { OnDiscardClick(); });
         discardImg = dc.GetComponent<Image>();
         GameObject dcbar1=this.gameObject.transform.Find("DiscardBtn").Find("DiscardAd1").gameObject;

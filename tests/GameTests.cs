@@ -39,6 +39,11 @@ public class GameTests {
         Assert.Equal(0, view.bar.fillAmount);
         Assert.False(view.multiplierUI.activeSelf);
         Assert.Equal(MinLvColour(1), view.bar.color);
+        int discards = 0;
+        view.dispatcher.AddListener("Event_OnDiscardClick", () => discards++);
+        Scene.Click("Scorelab");
+        Scene.Click("Discard");
+        Assert.Equal(1, discards);
         Assert.True(Scene.Click("PauseBtn"));
         Assert.True(Shown("PauseView"));
         Assert.Equal(ApplicationCmd.MainGame_ShowPauseUI, Scene.events[0].type);
