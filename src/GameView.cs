@@ -99,7 +99,7 @@ public class GameView : View
         discardImgBar1 = dcbar1.GetComponent<Image>();
         GameObject dcbar2 = this.gameObject.transform.Find("DiscardBtn").Find("DiscardAd2").gameObject;
         discardImgBar2 = dcbar2.GetComponent<Image>();
-        _multiplierBg = gameObject.transform.Find("TopUI").Find("Multiplier").gameObject.gameObject.GetComponent<Image>();
+        _multiplierBg = gameObject.transform.Find("TopUI").Find("Multiplier").gameObject.GetComponent<Image>();
     }
 
     /// <summary>
@@ -284,29 +284,29 @@ public class GameView : View
         ColorUtility.TryParseHtmlString("#" + skinDe.minLvColour, out colour);
         // The bar and the current-level badge share the minimum-level colour, so the filled part
         // matches the left end of the bar.
-        bar.GetComponent<UnityEngine.UI.Graphic>().color = colour;
-        _curLevelBg.GetComponent<UnityEngine.UI.Graphic>().color = colour;
+        bar.color = colour;
+        _curLevelBg.color = colour;
         Color colour2;
         ColorUtility.TryParseHtmlString("#" + skinDe.maxLvColor, out colour2);
-        _nextLevelBg.GetComponent<UnityEngine.UI.Graphic>().color = colour2;
+        _nextLevelBg.color = colour2;
         Color colour3;
         // Score, best score and the pause button share one colour.
         ColorUtility.TryParseHtmlString("#" + skinDe.numberColour, out colour3);
-        _scoreBg.GetComponent<UnityEngine.UI.Graphic>().color = colour3;
-        _highScoreBg.GetComponent<UnityEngine.UI.Graphic>().color = colour3;
-        _pauseBg.GetComponent<UnityEngine.UI.Graphic>().color = colour3;
+        _scoreBg.color = colour3;
+        _highScoreBg.color = colour3;
+        _pauseBg.color = colour3;
         Color colour4;
         ColorUtility.TryParseHtmlString("#" + skinDe.multiplierColour, out colour4);
-        _multiplierBg.GetComponent<UnityEngine.UI.Graphic>().color = colour4;
+        _multiplierBg.color = colour4;
         Color colour5;
         ColorUtility.TryParseHtmlString("#" + skinDe.refreshColour, out colour5);
-        _refreshBg.GetComponent<UnityEngine.UI.Graphic>().color = colour5;
+        _refreshBg.color = colour5;
         Color colour6;
         ColorUtility.TryParseHtmlString("#" + skinDe.rollbackColour, out colour6);
-        _rollbackBg.GetComponent<UnityEngine.UI.Graphic>().color = colour6;
+        _rollbackBg.color = colour6;
         Color colour7;
         ColorUtility.TryParseHtmlString("#" + skinDe.discardColour, out colour7);
-        discardImgBar1.GetComponent<UnityEngine.UI.Graphic>().color = colour7;
-        discardImgBar2.GetComponent<UnityEngine.UI.Graphic>().color = colour7;
+        discardImgBar1.color = colour7;
+        discardImgBar2.color = colour7;
     }
 }
