@@ -62,8 +62,7 @@ public class GameView : View
         pauseBtn = gameObject.transform.Find("TopUI").Find("PauseBtn").gameObject;
         // The buttons are added at run time, so the prefab must not already carry a Button on
         // these objects or a second one will be added.
-        Button btn = pauseBtn.AddComponent<Button>();
-        btn.onClick.AddListener(delegate { OnPauseBtnClick(); });
+        pauseBtn.AddComponent<Button>().onClick.AddListener(delegate { OnPauseBtnClick(); });
         _pauseBg = gameObject.transform.Find("TopUI").Find("PauseBtn").gameObject.GetComponent<Image>();
         scoreLab = gameObject.transform.Find("TopUI").Find("ScoreBg").Find("Scorelab").gameObject.GetComponent<Text>();
         highScorelab = gameObject.transform.Find("TopUI").Find("HighScoreBg").Find("HighScorelab").gameObject.GetComponent<Text>();
@@ -80,25 +79,19 @@ public class GameView : View
 
         refreshBtn = gameObject.transform.Find("RefreshBtn").gameObject;
         refreshImg = gameObject.transform.Find("RefreshBtn").Find("Refresh").gameObject.GetComponent<Image>();
-        Button btn1 = refreshBtn.AddComponent<Button>();
-        btn1.onClick.AddListener(delegate { OnRefreshClick(); });
+        refreshBtn.AddComponent<Button>().onClick.AddListener(delegate { OnRefreshClick(); });
         refreshLab = gameObject.transform.Find("RefreshBtn").Find("RefreshLab").gameObject.GetComponent<Text>();
         _refreshBg = gameObject.transform.Find("RefreshBtn").Find("RefreshBg").gameObject.GetComponent<Image>();
 
         rollbackBtn = gameObject.transform.Find("RollbackBtn").gameObject;
         rollbackImg = gameObject.transform.Find("RollbackBtn").Find("Rollback").gameObject.GetComponent<Image>();
-        Button btn2 = rollbackBtn.AddComponent<Button>();
-        btn2.onClick.AddListener(delegate { OnRollbackClick(); });
+        rollbackBtn.AddComponent<Button>().onClick.AddListener(delegate { OnRollbackClick(); });
         rollbackLab = gameObject.transform.Find("RollbackBtn").Find("RollbackLab").gameObject.GetComponent<Text>();
         _rollbackBg = gameObject.transform.Find("RollbackBtn").Find("RollbackBg").gameObject.GetComponent<Image>();
-        GameObject dc = gameObject.transform.Find("DiscardBtn").Find("Discard").gameObject;
-        Button btn3 = gameObject.transform.Find("DiscardBtn").gameObject.AddComponent<Button>();
-        btn3.onClick.AddListener(delegate { OnDiscardClick(); });
-        discardImg = dc.GetComponent<Image>();
-        GameObject dcbar1=this.gameObject.transform.Find("DiscardBtn").Find("DiscardAd1").gameObject;
-        discardImgBar1 = dcbar1.GetComponent<Image>();
-        GameObject dcbar2 = this.gameObject.transform.Find("DiscardBtn").Find("DiscardAd2").gameObject;
-        discardImgBar2 = dcbar2.GetComponent<Image>();
+        gameObject.transform.Find("DiscardBtn").gameObject.AddComponent<Button>().onClick.AddListener(delegate { OnDiscardClick(); });
+        discardImg = gameObject.transform.Find("DiscardBtn").Find("Discard").gameObject.GetComponent<Image>();
+        discardImgBar1 = gameObject.transform.Find("DiscardBtn").Find("DiscardAd1").gameObject.GetComponent<Image>();
+        discardImgBar2 = gameObject.transform.Find("DiscardBtn").Find("DiscardAd2").gameObject.GetComponent<Image>();
         _multiplierBg = gameObject.transform.Find("TopUI").Find("Multiplier").gameObject.GetComponent<Image>();
     }
 
