@@ -271,34 +271,34 @@ public class GameView : View
     /// Applies the theme colours; each skin field is a hex string without the leading '#', which is
     /// added here before parsing.
     /// </summary>
-    public void UpdateSkin(SkinDef skinDe)
+    public void UpdateSkin(SkinDef skinDef)
     {
         Color colour;
-        ColorUtility.TryParseHtmlString("#" + skinDe.minLvColour, out colour);
+        ColorUtility.TryParseHtmlString("#" + skinDef.minLvColour, out colour);
         // The bar and the current-level badge share the minimum-level colour, so the filled part
         // matches the left end of the bar.
         bar.color = colour;
         _curLevelBg.color = colour;
         Color colour2;
-        ColorUtility.TryParseHtmlString("#" + skinDe.maxLvColor, out colour2);
+        ColorUtility.TryParseHtmlString("#" + skinDef.maxLvColor, out colour2);
         _nextLevelBg.color = colour2;
         Color colour3;
         // Score, best score and the pause button share one colour.
-        ColorUtility.TryParseHtmlString("#" + skinDe.numberColour, out colour3);
+        ColorUtility.TryParseHtmlString("#" + skinDef.numberColour, out colour3);
         _scoreBg.color = colour3;
         _highScoreBg.color = colour3;
         _pauseBg.color = colour3;
         Color colour4;
-        ColorUtility.TryParseHtmlString("#" + skinDe.multiplierColour, out colour4);
+        ColorUtility.TryParseHtmlString("#" + skinDef.multiplierColour, out colour4);
         _multiplierBg.color = colour4;
         Color colour5;
-        ColorUtility.TryParseHtmlString("#" + skinDe.refreshColour, out colour5);
+        ColorUtility.TryParseHtmlString("#" + skinDef.refreshColour, out colour5);
         _refreshBg.color = colour5;
         Color colour6;
-        ColorUtility.TryParseHtmlString("#" + skinDe.rollbackColour, out colour6);
+        ColorUtility.TryParseHtmlString("#" + skinDef.rollbackColour, out colour6);
         _rollbackBg.color = colour6;
         Color colour7;
-        ColorUtility.TryParseHtmlString("#" + skinDe.discardColour, out colour7);
+        ColorUtility.TryParseHtmlString("#" + skinDef.discardColour, out colour7);
         discardImgBar1.color = colour7;
         discardImgBar2.color = colour7;
     }
